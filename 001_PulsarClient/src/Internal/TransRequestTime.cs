@@ -1,0 +1,173 @@
+namespace Pulsar.Client.Internal;
+
+/// <summary>
+/// Immutable key of a coordinator request. Equality, hashing and ordering all use both fields, so
+/// two entries are equal exactly when they compare as 0.
+/// </summary>
+internal sealed class TransRequestTime : global::System.IEquatable<TransRequestTime>, global::System.Collections.IStructuralEquatable, global::System.IComparable<TransRequestTime>, global::System.IComparable, global::System.Collections.IStructuralComparable {
+    internal long creationTime;
+
+    internal ulong requestId;
+
+    internal long CreationTime {
+        get {
+            return creationTime;
+        }
+    }
+
+    internal ulong RequestId {
+        get {
+            return requestId;
+        }
+    }
+
+    internal TransRequestTime(long creationTime, ulong requestId) {
+        this.creationTime = creationTime;
+        this.requestId = requestId;
+    }
+
+    public override string ToString() {
+        return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<global::Microsoft.FSharp.Core.FSharpFunc<TransRequestTime, string>>(new global::Microsoft.FSharp.Core.PrintfFormat<global::Microsoft.FSharp.Core.FSharpFunc<TransRequestTime, string>, global::Microsoft.FSharp.Core.Unit, string, string, TransRequestTime>("%+A")).Invoke(this);
+    }
+
+    public int CompareTo(TransRequestTime obj) {
+        if (this != null) {
+            if ((object)obj != null) {
+                int num;
+                long num2 = creationTime;
+                long num3 = obj.creationTime;
+                // Builds the sign as (a > b) - (a < b) rather than subtracting, which could
+                // overflow a long. For example, 5 vs 9 gives 0 - 1 = -1.
+                num = num2 > num3 ? 1 : 0;
+                num = num - (num2 < num3 ? 1 : 0);
+                if (num < 0) {
+                    return num;
+                }
+                if (num > 0) {
+                    return num;
+                }
+                // The request number only breaks ties between equal creation times.
+                ulong num4 = requestId;
+                ulong num5 = obj.requestId;
+                return (num4 > num5) ? 1 : ((num4 < num5) ? (-1) : 0);
+            }
+            // A null argument sorts before any instance.
+            return 1;
+        }
+        if ((object)obj != null) {
+            return -1;
+        }
+        return 0;
+    }
+
+    public int CompareTo(object obj) {
+        // A non-null argument of another type throws InvalidCastException here. Null casts through
+        // and yields 1.
+        return CompareTo((TransRequestTime)obj);
+    }
+
+    public int CompareTo(object obj, global::System.Collections.IComparer comp) {
+        TransRequestTime transRequestTime = (TransRequestTime)obj;
+        if (this != null) {
+            if ((object)transRequestTime != null) {
+                int num = 0;
+                long num2 = creationTime;
+                long num3 = transRequestTime.creationTime;
+                num = ((num2 > num3) ? 1 : 0);
+                num -= ((num2 < num3) ? 1 : 0);
+                if (num < 0) {
+                    return num;
+                }
+
+                if (num > 0) {
+                    return num;
+                }
+
+                ulong num4 = requestId;
+                ulong num5 = transRequestTime.requestId;
+                return (num4 > num5) ? 1 : ((num4 < num5) ? (-1) : 0);
+            }
+
+            return 1;
+        }
+
+        if ((object)transRequestTime != null) {
+            return -1;
+        }
+
+        return 0;
+    }
+
+    public int GetHashCode(global::System.Collections.IEqualityComparer comp) {
+        if (this != null) {
+            int num = 0;
+            int num2 = -1640531527;
+            ulong num3 = requestId;
+            // Folds the 64-bit value into 32 bits by XOR of its halves, so 0x1_00000002
+            // contributes 2 ^ 1 = 3. The request number is mixed first and the creation time
+            // second. Swapping them changes the hash values.
+            num = num2 + ((((int)num3) ^ (int)(num3 >> 32)) + ((num << 6) + (num >> 2)));
+            num2 = -1640531527;
+            long num5 = creationTime;
+            num = num2 + ((((int)num5) ^ (int)(num5 >> 32)) + ((num << 6) + (num >> 2)));
+            return num;
+        }
+
+        return 0;
+    }
+
+    public override int GetHashCode() {
+        // The comparer argument is not read, so this matches the overload above.
+        return GetHashCode(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+    }
+
+    internal bool Equals(TransRequestTime obj, global::System.Collections.IEqualityComparer comp) {
+        if (this != null) {
+            if ((object)obj != null) {
+                if (creationTime == obj.creationTime) {
+                    return requestId == obj.requestId;
+                }
+                return false;
+            }
+
+            return false;
+        }
+
+        return (object)obj == null;
+    }
+
+    public bool Equals(object obj, global::System.Collections.IEqualityComparer comp) {
+        TransRequestTime transRequestTime = this;
+        // Any argument that is null or not a TransRequestTime is unequal.
+        TransRequestTime transRequestTime2 = obj as TransRequestTime;
+        if (transRequestTime2 != null) {
+            return transRequestTime.Equals(transRequestTime2, comp);
+        }
+
+        return false;
+    }
+
+    public bool Equals(TransRequestTime obj) {
+        if (this != null) {
+            if ((object)obj != null) {
+                if (creationTime == obj.creationTime) {
+                    return requestId == obj.requestId;
+                }
+                return false;
+            }
+
+            return false;
+        }
+
+        return (object)obj == null;
+    }
+
+    public override bool Equals(object obj) {
+        TransRequestTime transRequestTime = obj as TransRequestTime;
+        if (transRequestTime != null) {
+            return Equals(transRequestTime);
+        }
+
+        return false;
+    }
+}
