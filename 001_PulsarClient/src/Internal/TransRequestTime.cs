@@ -4,17 +4,20 @@ namespace Pulsar.Client.Internal;
 /// Immutable key of a coordinator request. Equality, hashing and ordering all use both fields, so
 /// two entries are equal exactly when they compare as 0.
 /// </summary>
+[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType | global::Microsoft.FSharp.Core.SourceConstructFlags.NonPublicRepresentation)]
 internal sealed class TransRequestTime : global::System.IEquatable<TransRequestTime>, global::System.Collections.IStructuralEquatable, global::System.IComparable<TransRequestTime>, global::System.IComparable, global::System.Collections.IStructuralComparable {
     internal long creationTime;
 
     internal ulong requestId;
 
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
     internal long CreationTime {
         get {
             return creationTime;
         }
     }
 
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
     internal ulong RequestId {
         get {
             return requestId;

@@ -1,0 +1,6 @@
+namespace Pulsar.Client.Common
+{
+    internal class MessageBuilder<T>
+    {
+    }
+}
