@@ -273,7 +273,7 @@ namespace Pulsar.Client.Api
         /// </summary>
         [Serializable]
         [SpecialName]
-        [DebuggerTypeProxy(typeof(ParseResult<>.dc))]
+        [DebuggerTypeProxy(typeof(ParseResult<>.ParseOkDebugTypeProxy))]
         [DebuggerDisplay("{__DebugDisplay(),nq}")]
         internal class ParseOk : ParseResult<T> {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -296,7 +296,7 @@ namespace Pulsar.Client.Api
         /// </summary>
         [Serializable]
         [SpecialName]
-        [DebuggerTypeProxy(typeof(ParseResult<>.dd))]
+        [DebuggerTypeProxy(typeof(ParseResult<>.ParseErrorDebugTypeProxy))]
         [DebuggerDisplay("{__DebugDisplay(),nq}")]
         internal class ParseError : ParseResult<T> {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -319,7 +319,7 @@ namespace Pulsar.Client.Api
         /// hidden.
         /// </summary>
         [SpecialName]
-        internal class dc {
+        internal class ParseOkDebugTypeProxy {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal ParseResult<T>.ParseOk _obj;
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields
@@ -327,7 +327,7 @@ namespace Pulsar.Client.Api
                               | DynamicallyAccessedMemberTypes.PublicProperties
                               | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ParseResult<>))]
             [DebuggerNonUserCode]
-            public dc(ParseResult<T>.ParseOk obj) {
+            public ParseOkDebugTypeProxy(ParseResult<T>.ParseOk obj) {
                 _obj = obj;
             }
             [DebuggerNonUserCode]
@@ -339,7 +339,7 @@ namespace Pulsar.Client.Api
         /// Debugger view for ParseError. It exposes the validation error as Item.
         /// </summary>
         [SpecialName]
-        internal class dd {
+        internal class ParseErrorDebugTypeProxy {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal ParseResult<T>.ParseError _obj;
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields
@@ -347,7 +347,7 @@ namespace Pulsar.Client.Api
                               | DynamicallyAccessedMemberTypes.PublicProperties
                               | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ParseResult<>))]
             [DebuggerNonUserCode]
-            public dd(ParseResult<T>.ParseError obj) {
+            public ParseErrorDebugTypeProxy(ParseResult<T>.ParseError obj) {
                 _obj = obj;
             }
             [DebuggerNonUserCode]
