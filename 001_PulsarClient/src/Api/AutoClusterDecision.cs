@@ -78,7 +78,7 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
 
     /// <summary>
     /// The ranks are fixed: NoAction 0, SwitchToSecondary 1, SwitchToPrimary 2. CompareTo, Equals
-    /// and the hash of the data-free cases all repeat these numbers, so they must change together.
+    /// and the hash of the data-free cases all read them from here.
     /// </summary>
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -110,9 +110,9 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
         {
             if (obj != null)
             {
-                var num = this is _SwitchToPrimary ? 2 : this is SwitchToSecondary ? 1 : 0;
-                var value = obj is _SwitchToPrimary ? 2 : obj is SwitchToSecondary ? 1 : 0;
-                if (num == value)
+                var thisTag = Tag;
+                var thatTag = obj.Tag;
+                if (thisTag == thatTag)
                 {
                     if (this is SwitchToSecondary)
                     {
@@ -126,7 +126,7 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
                 }
 
                 // Ranks run from 0 to 2, so the difference stays within -2..2 and cannot overflow.
-                return num - value;
+                return thisTag - thatTag;
             }
 
             return 1;
@@ -154,9 +154,9 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
         {
             if (_obj != null)
             {
-                var num = this is _SwitchToPrimary ? 2 : this is SwitchToSecondary ? 1 : 0;
-                var value = _obj is _SwitchToPrimary ? 2 : _obj is SwitchToSecondary ? 1 : 0;
-                if (num == value)
+                var thisTag = Tag;
+                var thatTag = _obj.Tag;
+                if (thisTag == thatTag)
                 {
                     if (this is SwitchToSecondary)
                     {
@@ -170,7 +170,7 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
                     return 0;
                 }
 
-                return num - value;
+                return thisTag - thatTag;
             }
 
             return 1;
@@ -201,7 +201,7 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
                 return -1640531527 + (_switchToSecondary._index + ((num << 6) + (num >> 2)));
             }
 
-            return this is _SwitchToPrimary ? 2 : this is SwitchToSecondary ? 1 : 0;
+            return Tag;
         }
 
         return 0;
@@ -221,9 +221,9 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
         {
             if (obj != null)
             {
-                var num = this is _SwitchToPrimary ? 2 : this is SwitchToSecondary ? 1 : 0;
-                var value = obj is _SwitchToPrimary ? 2 : obj is SwitchToSecondary ? 1 : 0;
-                if (num == value)
+                var thisTag = Tag;
+                var thatTag = obj.Tag;
+                if (thisTag == thatTag)
                 {
                     if (this is SwitchToSecondary)
                     {
@@ -269,9 +269,9 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
         {
             if (obj != null)
             {
-                var num = this is _SwitchToPrimary ? 2 : this is SwitchToSecondary ? 1 : 0;
-                var value = obj is _SwitchToPrimary ? 2 : obj is SwitchToSecondary ? 1 : 0;
-                if (num == value)
+                var thisTag = Tag;
+                var thatTag = obj.Tag;
+                if (thisTag == thatTag)
                 {
                     if (this is SwitchToSecondary)
                     {

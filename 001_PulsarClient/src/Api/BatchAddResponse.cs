@@ -71,8 +71,7 @@ namespace Pulsar.Client.Api
         [System.Diagnostics.DebuggerNonUserCodeAttribute()][System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal int Tag {
             // Numbering must stay Expired 0, BatchReady 1, Success 2 to match the case indices on
-            // the factory members. Equals and GetHashCode repeat this same test inline, so a
-            // change here must be made there too.
+            // the factory members. Equals and GetHashCode read the case from here.
             [System.Diagnostics.DebuggerNonUserCodeAttribute()]
             get { return this is global::Pulsar.Client.Api.BatchAddResponse<T>._Success ? 2 : this is global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady ? 1 : 0; }
         }
@@ -102,7 +101,7 @@ namespace Pulsar.Client.Api
             }
             // Payload-free cases hash to their tag, so every Expired gives 0 and every Success
             // gives 2, whichever instance it is.
-            return this is global::Pulsar.Client.Api.BatchAddResponse<T>._Success ? 2 : this is global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady ? 1 : 0;
+            return Tag;
         }
         /// <summary>
         /// Sealed so every subclass hashes through the same structural path that Equals(object)
@@ -116,7 +115,7 @@ namespace Pulsar.Client.Api
                 return obj == null;
             else if (obj == null)
                 return false;
-            else if ((this is global::Pulsar.Client.Api.BatchAddResponse<T>._Success ? 2 : this is global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady ? 1 : 0) == (obj is global::Pulsar.Client.Api.BatchAddResponse<T>._Success ? 2 : obj is global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady ? 1 : 0)) {
+            else if (Tag == obj.Tag) {
                 // Tags already match here, so a BatchReady "this" guarantees "obj" is BatchReady
                 // and the cast cannot fail. Expired and Success have no data, so equal tags are
                 // enough.
@@ -150,7 +149,7 @@ namespace Pulsar.Client.Api
                 return obj == null;
             else if (obj == null)
                 return false;
-            else if ((this is global::Pulsar.Client.Api.BatchAddResponse<T>._Success ? 2 : this is global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady ? 1 : 0) == (obj is global::Pulsar.Client.Api.BatchAddResponse<T>._Success ? 2 : obj is global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady ? 1 : 0)) {
+            else if (Tag == obj.Tag) {
                 if (this is global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady) {
                     global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady batchReady = (global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady) this;
                     global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady batchReady2 = (global::Pulsar.Client.Api.BatchAddResponse<T>.BatchReady) obj;

@@ -84,8 +84,7 @@ namespace Pulsar.Client.Internal
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal int Tag
         {
-            // Must stay in step with the tag computed inside CompareTo, Equals and GetHashCode,
-            // which repeat this test inline.
+            // CompareTo, Equals and GetHashCode read the case from here.
             [DebuggerNonUserCode] get { return !(this is TxnRequest._Empty) ? 0 : 1; }
         }
 
@@ -117,9 +116,9 @@ namespace Pulsar.Client.Internal
                 {
                     // Case order decides first. NewTransaction (0) against Empty (1) gives 0 - 1 =
                     // -1, so every NewTransaction sorts before Empty.
-                    int num = this is TxnRequest._Empty ? 1 : 0;
-                    int thatTag = !(obj is TxnRequest._Empty) ? 0 : 1;
-                    if (num == thatTag)
+                    int thisTag = Tag;
+                    int thatTag = obj.Tag;
+                    if (thisTag == thatTag)
                     {
                         // Tags match here, so obj is also a NewTransaction and the cast below
                         // cannot fail.
@@ -135,7 +134,7 @@ namespace Pulsar.Client.Internal
                         return 0;
                     }
 
-                    return num - thatTag;
+                    return thisTag - thatTag;
                 }
 
                 return 1;
@@ -164,9 +163,9 @@ namespace Pulsar.Client.Internal
             {
                 if ((TxnRequest) obj != null)
                 {
-                    int num = this is TxnRequest._Empty ? 1 : 0;
-                    int thatTag = !(other is TxnRequest._Empty) ? 0 : 1;
-                    if (num == thatTag)
+                    int thisTag = Tag;
+                    int thatTag = other.Tag;
+                    if (thisTag == thatTag)
                     {
                         if (this is TxnRequest.NewTransaction)
                         {
@@ -178,7 +177,7 @@ namespace Pulsar.Client.Internal
                         return 0;
                     }
 
-                    return num - thatTag;
+                    return thisTag - thatTag;
                 }
 
                 return 1;
@@ -206,7 +205,7 @@ namespace Pulsar.Client.Internal
                 }
 
                 // Empty always hashes to 1.
-                int num4 = this is TxnRequest._Empty ? 1 : 0;
+                int num4 = Tag;
                 return num4;
             }
 
@@ -229,9 +228,9 @@ namespace Pulsar.Client.Internal
             {
                 if (obj != null)
                 {
-                    int num = this is TxnRequest._Empty ? 1 : 0;
-                    int thatTag = !(obj is TxnRequest._Empty) ? 0 : 1;
-                    if (num == thatTag)
+                    int thisTag = Tag;
+                    int thatTag = obj.Tag;
+                    if (thisTag == thatTag)
                     {
                         if (this is TxnRequest.NewTransaction)
                         {
@@ -275,9 +274,9 @@ namespace Pulsar.Client.Internal
             {
                 if (obj != null)
                 {
-                    int num = this is TxnRequest._Empty ? 1 : 0;
-                    int thatTag = !(obj is TxnRequest._Empty) ? 0 : 1;
-                    if (num == thatTag)
+                    int thisTag = Tag;
+                    int thatTag = obj.Tag;
+                    if (thisTag == thatTag)
                     {
                         if (this is TxnRequest.NewTransaction)
                         {
