@@ -105,7 +105,7 @@ internal sealed class AutoClusterConfig : IEquatable<AutoClusterConfig>, IStruct
         var obj2 = (AutoClusterConfig)obj;
         if (this != null)
         {
-            if ((AutoClusterConfig)obj != null)
+            if (obj2 != null)
             {
                 var num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, _failoverDelay, obj2._failoverDelay);
                 if (num < 0)
@@ -135,7 +135,7 @@ internal sealed class AutoClusterConfig : IEquatable<AutoClusterConfig>, IStruct
             return 1;
         }
 
-        if ((AutoClusterConfig)obj != null)
+        if (obj2 != null)
         {
             return -1;
         }

@@ -176,7 +176,7 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
             return 1;
         }
 
-        if ((AutoClusterDecision)obj != null)
+        if (_obj != null)
         {
             return -1;
         }

@@ -193,7 +193,7 @@ namespace Pulsar.Client.Api
         /// </summary>
         internal bool Equals(ParseResult<T> obj, System.Collections.IEqualityComparer comp) {
             if (this == null) {
-                return (obj == null) ? true : false;
+                return obj == null;
             } else {
                 if (obj == null) {
                     return false;
@@ -232,7 +232,7 @@ namespace Pulsar.Client.Api
 
         public bool Equals(ParseResult<T> obj) {
             if (this == null) {
-                return (obj == null) ? true : false;
+                return obj == null;
             } else {
                 if (obj == null) {
                     return false;
@@ -493,7 +493,7 @@ namespace Pulsar.Client.Api
 
         internal bool Equals(ConsumerTickType obj, System.Collections.IEqualityComparer comp) {
             if (this == null) {
-                return (obj == null) ? true : false;
+                return obj == null;
             } else {
                 if (obj == null) {
                     return false;
@@ -528,7 +528,7 @@ namespace Pulsar.Client.Api
         /// </summary>
         public bool Equals(ConsumerTickType obj) {
             if (this == null) {
-                return (obj == null) ? true : false;
+                return obj == null;
             } else {
                 if (obj == null) {
                     return false;

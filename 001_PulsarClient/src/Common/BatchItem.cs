@@ -108,7 +108,7 @@ namespace Pulsar.Client.Common
                 }
                 return false;
             }
-            return !(obj != null);
+            return obj == null;
         }
 
         public bool Equals(object obj, IEqualityComparer comp)
@@ -142,7 +142,7 @@ namespace Pulsar.Client.Common
                 }
                 return false;
             }
-            return !(obj != null);
+            return obj == null;
         }
 
         public sealed override bool Equals(object obj)

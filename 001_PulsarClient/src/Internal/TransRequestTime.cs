@@ -35,7 +35,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
 
     public int CompareTo(TransRequestTime obj) {
         if (this != null) {
-            if ((object)obj != null) {
+            if (obj != null) {
                 int num;
                 long num2 = creationTime;
                 long num3 = obj.creationTime;
@@ -57,7 +57,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
             // A null argument sorts before any instance.
             return 1;
         }
-        if ((object)obj != null) {
+        if (obj != null) {
             return -1;
         }
         return 0;
@@ -72,7 +72,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
     public int CompareTo(object obj, global::System.Collections.IComparer comp) {
         TransRequestTime transRequestTime = (TransRequestTime)obj;
         if (this != null) {
-            if ((object)transRequestTime != null) {
+            if (transRequestTime != null) {
                 int num = 0;
                 long num2 = creationTime;
                 long num3 = transRequestTime.creationTime;
@@ -94,7 +94,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
             return 1;
         }
 
-        if ((object)transRequestTime != null) {
+        if (transRequestTime != null) {
             return -1;
         }
 
@@ -126,7 +126,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
 
     internal bool Equals(TransRequestTime obj, global::System.Collections.IEqualityComparer comp) {
         if (this != null) {
-            if ((object)obj != null) {
+            if (obj != null) {
                 if (creationTime == obj.creationTime) {
                     return requestId == obj.requestId;
                 }
@@ -136,7 +136,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
             return false;
         }
 
-        return (object)obj == null;
+        return obj == null;
     }
 
     public bool Equals(object obj, global::System.Collections.IEqualityComparer comp) {
@@ -152,7 +152,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
 
     public bool Equals(TransRequestTime obj) {
         if (this != null) {
-            if ((object)obj != null) {
+            if (obj != null) {
                 if (creationTime == obj.creationTime) {
                     return requestId == obj.requestId;
                 }
@@ -162,7 +162,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
             return false;
         }
 
-        return (object)obj == null;
+        return obj == null;
     }
 
     public override bool Equals(object obj) {

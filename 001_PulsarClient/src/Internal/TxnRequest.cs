@@ -20,7 +20,7 @@ namespace Pulsar.Client.Internal
         /// reference.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TxnRequest _unique_Empty = (TxnRequest) new TxnRequest._Empty();
+        internal static readonly TxnRequest _unique_Empty = new TxnRequest._Empty();
 
         /// <summary>
         /// Casts to NewTransaction, so invoking this on Empty throws InvalidCastException.
@@ -54,7 +54,7 @@ namespace Pulsar.Client.Internal
         {
             // Every call allocates a new instance; two requests with equal TxnIds are equal but
             // not the same reference.
-            return (TxnRequest) new TxnRequest.NewTransaction(item);
+            return new TxnRequest.NewTransaction(item);
         }
 
         [DebuggerNonUserCode]
@@ -93,8 +93,8 @@ namespace Pulsar.Client.Internal
         internal object __DebugDisplay()
         {
             // Used by the DebuggerDisplay attributes on this type and its cases.
-            return (object) ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TxnRequest, string>>(
-                (PrintfFormat<FSharpFunc<TxnRequest, string>, Unit, string, string>) new PrintfFormat<FSharpFunc<TxnRequest, string>, Unit, string, string, string>(
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TxnRequest, string>>(
+                new PrintfFormat<FSharpFunc<TxnRequest, string>, Unit, string, string, string>(
                     "%+0.8A")).Invoke(this);
         }
 
@@ -103,7 +103,7 @@ namespace Pulsar.Client.Internal
             // Structured F# formatting that prints the case name and, for NewTransaction, its
             // TxnId.
             return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TxnRequest, string>>(
-                (PrintfFormat<FSharpFunc<TxnRequest, string>, Unit, string, string>) new PrintfFormat<FSharpFunc<TxnRequest, string>, Unit, string, string, TxnRequest>(
+                new PrintfFormat<FSharpFunc<TxnRequest, string>, Unit, string, string, TxnRequest>(
                     "%+A")).Invoke(this);
         }
 
@@ -126,7 +126,7 @@ namespace Pulsar.Client.Internal
                         {
                             TxnRequest.NewTransaction newTransaction1 = (TxnRequest.NewTransaction) this;
                             TxnRequest.NewTransaction newTransaction2 = (TxnRequest.NewTransaction) obj;
-                            return newTransaction1.item.CompareTo((object) newTransaction2.item,
+                            return newTransaction1.item.CompareTo(newTransaction2.item,
                                 LanguagePrimitives.GenericComparer);
                         }
 
@@ -161,7 +161,7 @@ namespace Pulsar.Client.Internal
             TxnRequest other = (TxnRequest) obj;
             if (this != null)
             {
-                if ((TxnRequest) obj != null)
+                if (other != null)
                 {
                     int thisTag = Tag;
                     int thatTag = other.Tag;
@@ -171,7 +171,7 @@ namespace Pulsar.Client.Internal
                         {
                             TxnRequest.NewTransaction newTransaction1 = (TxnRequest.NewTransaction) this;
                             TxnRequest.NewTransaction newTransaction2 = (TxnRequest.NewTransaction) other;
-                            return newTransaction1.item.CompareTo((object) newTransaction2.item, comp);
+                            return newTransaction1.item.CompareTo(newTransaction2.item, comp);
                         }
 
                         return 0;
@@ -183,7 +183,7 @@ namespace Pulsar.Client.Internal
                 return 1;
             }
 
-            if ((TxnRequest) obj != null)
+            if (other != null)
                 return -1;
             return 0;
         }

@@ -32,7 +32,7 @@ internal sealed class TxnId : global::System.IEquatable<TxnId>, global::System.C
     public int CompareTo(object obj, global::System.Collections.IComparer comp) {
         TxnId txnId = (TxnId)obj;
         if (this != null) {
-            if ((object)txnId != null) {
+            if (txnId != null) {
                 ulong num = mostSigBits;
                 ulong num2 = txnId.mostSigBits;
                 if (num != num2) {
@@ -47,7 +47,7 @@ internal sealed class TxnId : global::System.IEquatable<TxnId>, global::System.C
             return 1;
         }
 
-        if ((object)txnId != null) {
+        if (txnId != null) {
             return -1;
         }
 
@@ -87,7 +87,7 @@ internal sealed class TxnId : global::System.IEquatable<TxnId>, global::System.C
 
     public bool Equals(TxnId obj) {
         if (this != null) {
-            if ((object)obj != null) {
+            if (obj != null) {
                 if (mostSigBits == obj.mostSigBits) {
                     return leastSigBits == obj.leastSigBits;
                 }
@@ -97,7 +97,7 @@ internal sealed class TxnId : global::System.IEquatable<TxnId>, global::System.C
             return false;
         }
 
-        return (object)obj == null;
+        return obj == null;
     }
 
     public override bool Equals(object obj) {
