@@ -205,10 +205,9 @@ internal sealed class AutoClusterConfig : IEquatable<AutoClusterConfig>, IStruct
 
     public bool Equals(object obj, IEqualityComparer comp)
     {
-        var y = this;
         if (obj is AutoClusterConfig obj2)
         {
-            return y.Equals(obj2, comp);
+            return Equals(obj2, comp);
         }
 
         return false;

@@ -254,10 +254,9 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
     /// </summary>
     public bool Equals(object obj, IEqualityComparer comp)
     {
-        var y = this;
         if (obj is AutoClusterDecision obj2)
         {
-            return y.Equals(obj2, comp);
+            return Equals(obj2, comp);
         }
 
         return false;

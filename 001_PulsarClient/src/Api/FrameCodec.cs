@@ -169,15 +169,13 @@ namespace Pulsar.Client.Api
                 // The seed is 0, and (0 << 6) + (0 >> 2) is 0. The result is therefore -1640531527
                 // plus the payload hash, wrapping on overflow since the code is unchecked by
                 // default.
-                num = (-1640531527 + (LanguagePrimitives.GenericHashWithComparer(comp, b.item) + ((num << 6) + (num >> 2))));
-                return num;
+                return -1640531527 + (LanguagePrimitives.GenericHashWithComparer(comp, b.item) + ((num << 6) + (num >> 2)));
             } else {
                 var b = (ParseResult<T>.ParseError)this;
                 int num = 1;
                 // The seed is 1, and (1 << 6) + (1 >> 2) = 64 + 0 = 64. For error value 3, the
                 // hash is -1640531527 + 3 + 64 = -1640531460.
-                num = (-1640531527 + ((int)b.item + ((num << 6) + (num >> 2))));
-                return num;
+                return -1640531527 + ((int)b.item + ((num << 6) + (num >> 2)));
             }
         }
 
@@ -514,12 +512,11 @@ namespace Pulsar.Client.Api
         /// result, because only tags are compared.
         /// </summary>
         public bool Equals(object obj, System.Collections.IEqualityComparer comp) {
-            var oneType = this;
             var objTyped = obj as ConsumerTickType;
             if (objTyped == null) {
                 return false;
             } else {
-                return oneType.Equals(objTyped, comp);
+                return Equals(objTyped, comp);
             }
         }
 

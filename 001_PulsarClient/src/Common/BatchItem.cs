@@ -113,11 +113,10 @@ namespace Pulsar.Client.Common
 
         public bool Equals(object obj, IEqualityComparer comp)
         {
-            BatchItem<T> batchItem = this;
-            BatchItem<T> batchItem2 = obj as BatchItem<T>;
-            if (batchItem2 != null)
+            BatchItem<T> batchItem = obj as BatchItem<T>;
+            if (batchItem != null)
             {
-                return batchItem.Equals(batchItem2, comp);
+                return Equals(batchItem, comp);
             }
             return false;
         }

@@ -36,13 +36,10 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
     public int CompareTo(TransRequestTime obj) {
         if (this != null) {
             if (obj != null) {
-                int num;
-                long num2 = creationTime;
-                long num3 = obj.creationTime;
                 // Builds the sign as (a > b) - (a < b) rather than subtracting, which could
                 // overflow a long. For example, 5 vs 9 gives 0 - 1 = -1.
-                num = num2 > num3 ? 1 : 0;
-                num = num - (num2 < num3 ? 1 : 0);
+                int num = creationTime > obj.creationTime ? 1 : 0;
+                num = num - (creationTime < obj.creationTime ? 1 : 0);
                 if (num < 0) {
                     return num;
                 }
@@ -50,9 +47,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
                     return num;
                 }
                 // The request number only breaks ties between equal creation times.
-                ulong num4 = requestId;
-                ulong num5 = obj.requestId;
-                return (num4 > num5) ? 1 : ((num4 < num5) ? (-1) : 0);
+                return (requestId > obj.requestId) ? 1 : ((requestId < obj.requestId) ? (-1) : 0);
             }
             // A null argument sorts before any instance.
             return 1;
@@ -73,11 +68,8 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
         TransRequestTime transRequestTime = (TransRequestTime)obj;
         if (this != null) {
             if (transRequestTime != null) {
-                int num = 0;
-                long num2 = creationTime;
-                long num3 = transRequestTime.creationTime;
-                num = ((num2 > num3) ? 1 : 0);
-                num -= ((num2 < num3) ? 1 : 0);
+                int num = ((creationTime > transRequestTime.creationTime) ? 1 : 0);
+                num -= ((creationTime < transRequestTime.creationTime) ? 1 : 0);
                 if (num < 0) {
                     return num;
                 }
@@ -86,9 +78,7 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
                     return num;
                 }
 
-                ulong num4 = requestId;
-                ulong num5 = transRequestTime.requestId;
-                return (num4 > num5) ? 1 : ((num4 < num5) ? (-1) : 0);
+                return (requestId > transRequestTime.requestId) ? 1 : ((requestId < transRequestTime.requestId) ? (-1) : 0);
             }
 
             return 1;
@@ -104,15 +94,11 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
     public int GetHashCode(global::System.Collections.IEqualityComparer comp) {
         if (this != null) {
             int num = 0;
-            int num2 = -1640531527;
-            ulong num3 = requestId;
             // Folds the 64-bit value into 32 bits by XOR of its halves, so 0x1_00000002
             // contributes 2 ^ 1 = 3. The request number is mixed first and the creation time
             // second. Swapping them changes the hash values.
-            num = num2 + ((((int)num3) ^ (int)(num3 >> 32)) + ((num << 6) + (num >> 2)));
-            num2 = -1640531527;
-            long num5 = creationTime;
-            num = num2 + ((((int)num5) ^ (int)(num5 >> 32)) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + ((((int)requestId) ^ (int)(requestId >> 32)) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + ((((int)creationTime) ^ (int)(creationTime >> 32)) + ((num << 6) + (num >> 2)));
             return num;
         }
 
@@ -140,11 +126,10 @@ internal sealed class TransRequestTime : global::System.IEquatable<TransRequestT
     }
 
     public bool Equals(object obj, global::System.Collections.IEqualityComparer comp) {
-        TransRequestTime transRequestTime = this;
         // Any argument that is null or not a TransRequestTime is unequal.
-        TransRequestTime transRequestTime2 = obj as TransRequestTime;
-        if (transRequestTime2 != null) {
-            return transRequestTime.Equals(transRequestTime2, comp);
+        TransRequestTime transRequestTime = obj as TransRequestTime;
+        if (transRequestTime != null) {
+            return Equals(transRequestTime, comp);
         }
 
         return false;

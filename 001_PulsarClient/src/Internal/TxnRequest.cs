@@ -199,14 +199,12 @@ namespace Pulsar.Client.Internal
                 if (this is TxnRequest.NewTransaction)
                 {
                     TxnRequest.NewTransaction newTransaction = (TxnRequest.NewTransaction) this;
-                    int num3 = -1640531527 + (newTransaction.item.GetHashCode(comp) +
-                                              ((num1 << 6) + (num1 >> 2)));
-                    return num3;
+                    return -1640531527 + (newTransaction.item.GetHashCode(comp) +
+                                          ((num1 << 6) + (num1 >> 2)));
                 }
 
                 // Empty always hashes to 1.
-                int num4 = Tag;
-                return num4;
+                return Tag;
             }
 
             return 0;

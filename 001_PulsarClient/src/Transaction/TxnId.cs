@@ -33,15 +33,11 @@ internal sealed class TxnId : global::System.IEquatable<TxnId>, global::System.C
         TxnId txnId = (TxnId)obj;
         if (this != null) {
             if (txnId != null) {
-                ulong num = mostSigBits;
-                ulong num2 = txnId.mostSigBits;
-                if (num != num2) {
-                    return (num > num2) ? 1 : (-1);
+                if (mostSigBits != txnId.mostSigBits) {
+                    return (mostSigBits > txnId.mostSigBits) ? 1 : (-1);
                 }
 
-                ulong num3 = leastSigBits;
-                ulong num4 = txnId.leastSigBits;
-                return (num3 > num4) ? 1 : ((num3 < num4) ? (-1) : 0);
+                return (leastSigBits > txnId.leastSigBits) ? 1 : ((leastSigBits < txnId.leastSigBits) ? (-1) : 0);
             }
 
             return 1;
@@ -58,10 +54,8 @@ internal sealed class TxnId : global::System.IEquatable<TxnId>, global::System.C
         if (this != null) {
             int num = 0;
             // Each half is XOR-folded to 32 bits; the last field is mixed first.
-            ulong num2 = leastSigBits;
-            num = -1640531527 + ((((int)num2) ^ (int)(num2 >> 32)) + ((num << 6) + (num >> 2)));
-            ulong num3 = mostSigBits;
-            num = -1640531527 + ((((int)num3) ^ (int)(num3 >> 32)) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + ((((int)leastSigBits) ^ (int)(leastSigBits >> 32)) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + ((((int)mostSigBits) ^ (int)(mostSigBits >> 32)) + ((num << 6) + (num >> 2)));
             return num;
         }
 
