@@ -116,10 +116,10 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
                 {
                     if (this is SwitchToSecondary)
                     {
-                        var _switchToSecondary = (SwitchToSecondary)this;
-                        var switchToSecondary = (SwitchToSecondary)obj;
-                        return LanguagePrimitives.GenericComparer.Compare(_switchToSecondary._index,
-                            switchToSecondary._index);
+                        var switchToSecondary1 = (SwitchToSecondary)this;
+                        var switchToSecondary2 = (SwitchToSecondary)obj;
+                        return LanguagePrimitives.GenericComparer.Compare(switchToSecondary1._index,
+                            switchToSecondary2._index);
                     }
 
                     return 0;
@@ -149,22 +149,22 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
 
     public int CompareTo(object obj, IComparer comp)
     {
-        var _obj = (AutoClusterDecision)obj;
+        var other = (AutoClusterDecision)obj;
         if (this != null)
         {
-            if (_obj != null)
+            if (other != null)
             {
                 var thisTag = Tag;
-                var thatTag = _obj.Tag;
+                var thatTag = other.Tag;
                 if (thisTag == thatTag)
                 {
                     if (this is SwitchToSecondary)
                     {
-                        var _switchToSecondary = (SwitchToSecondary)this;
-                        var __switchToSecondary2 = (SwitchToSecondary)_obj;
+                        var switchToSecondary1 = (SwitchToSecondary)this;
+                        var switchToSecondary2 = (SwitchToSecondary)other;
                         // Only the index comparison goes through the supplied comparer; the rank
                         // ordering is fixed.
-                        return comp.Compare(_switchToSecondary._index, __switchToSecondary2._index);
+                        return comp.Compare(switchToSecondary1._index, switchToSecondary2._index);
                     }
 
                     return 0;
@@ -176,7 +176,7 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
             return 1;
         }
 
-        if (_obj != null)
+        if (other != null)
         {
             return -1;
         }
@@ -196,9 +196,9 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
             var num = 0;
             if (this is SwitchToSecondary)
             {
-                var _switchToSecondary = (SwitchToSecondary)this;
+                var switchToSecondary = (SwitchToSecondary)this;
                 num = 1;
-                return -1640531527 + (_switchToSecondary._index + ((num << 6) + (num >> 2)));
+                return -1640531527 + (switchToSecondary._index + ((num << 6) + (num >> 2)));
             }
 
             return Tag;
@@ -227,9 +227,9 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
                 {
                     if (this is SwitchToSecondary)
                     {
-                        var _switchToSecondary = (SwitchToSecondary)this;
-                        var switchToSecondary = (SwitchToSecondary)obj;
-                        return _switchToSecondary._index == switchToSecondary._index;
+                        var switchToSecondary1 = (SwitchToSecondary)this;
+                        var switchToSecondary2 = (SwitchToSecondary)obj;
+                        return switchToSecondary1._index == switchToSecondary2._index;
                     }
 
                     return true;
@@ -274,9 +274,9 @@ internal abstract class AutoClusterDecision : IEquatable<AutoClusterDecision>, I
                 {
                     if (this is SwitchToSecondary)
                     {
-                        var _switchToSecondary = (SwitchToSecondary)this;
-                        var switchToSecondary = (SwitchToSecondary)obj;
-                        return _switchToSecondary._index == switchToSecondary._index;
+                        var switchToSecondary1 = (SwitchToSecondary)this;
+                        var switchToSecondary2 = (SwitchToSecondary)obj;
+                        return switchToSecondary1._index == switchToSecondary2._index;
                     }
 
                     return true;

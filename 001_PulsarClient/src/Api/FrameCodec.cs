@@ -99,18 +99,18 @@ namespace Pulsar.Client.Api
                 int index2 = obj.Tag;
                 if (index1 == index2) {
                     if (this is ParseResult<T>.ParseOk) {
-                        var comp = ((ParseResult<T>.ParseOk)this).item;
-                        var comp2 = ((ParseResult<T>.ParseOk)obj).item;
+                        var item1 = ((ParseResult<T>.ParseOk)this).item;
+                        var item2 = ((ParseResult<T>.ParseOk)obj).item;
                         // Bytes and value are compared with FSharp.Core generic comparison, which
                         // is passed down into both tuple elements. A T that cannot be compared
                         // fails at this point rather than at construction.
-                        return LanguagePrimitives.GenericComparisonWithComparer(LanguagePrimitives.GenericComparer, comp, comp2);
+                        return LanguagePrimitives.GenericComparisonWithComparer(LanguagePrimitives.GenericComparer, item1, item2);
                     } else {
-                        var comp = ((ParseResult<T>.ParseError)this).item;
-                        var comp2 = ((ParseResult<T>.ParseError)obj).item;
+                        var item1 = ((ParseResult<T>.ParseError)this).item;
+                        var item2 = ((ParseResult<T>.ParseError)obj).item;
                         // This gives -1, 0 or 1 from the enum's integer values. Plain subtraction
                         // could overflow for values far apart.
-                        return ((int)comp > (int)comp2 ? 1 : 0) - ((int)comp < (int)comp2 ? 1 : 0);
+                        return (item1 > item2 ? 1 : 0) - (item1 < item2 ? 1 : 0);
                     }
                 } else {
                     // Tags are only 0 or 1, so the difference is -1 or 1.
@@ -142,13 +142,13 @@ namespace Pulsar.Client.Api
                 int index2 = objTyped.Tag;
                 if (index1 == index2) {
                     if (this is ParseResult<T>.ParseOk) {
-                        var c1 = ((ParseResult<T>.ParseOk)this).item;
-                        var c2 = ((ParseResult<T>.ParseOk)objTyped).item;
-                        return LanguagePrimitives.GenericComparisonWithComparer(comp, c1, c2);
+                        var item1 = ((ParseResult<T>.ParseOk)this).item;
+                        var item2 = ((ParseResult<T>.ParseOk)objTyped).item;
+                        return LanguagePrimitives.GenericComparisonWithComparer(comp, item1, item2);
                     } else {
-                        var c1 = ((ParseResult<T>.ParseError)this).item;
-                        var c2 = ((ParseResult<T>.ParseError)objTyped).item;
-                        return ((int)c1 > (int)c2 ? 1 : 0) - ((int)c1 < (int)c2 ? 1 : 0);
+                        var item1 = ((ParseResult<T>.ParseError)this).item;
+                        var item2 = ((ParseResult<T>.ParseError)objTyped).item;
+                        return (item1 > item2 ? 1 : 0) - (item1 < item2 ? 1 : 0);
                     }
                 } else {
                     return index1 - index2;
@@ -164,18 +164,18 @@ namespace Pulsar.Client.Api
         public int GetHashCode(System.Collections.IEqualityComparer comp) {
             if (this == null) { return 0; }
             if (this is ParseResult<T>.ParseOk) {
-                var b = (ParseResult<T>.ParseOk)this;
+                var parseOk = (ParseResult<T>.ParseOk)this;
                 int num = 0;
                 // The seed is 0, and (0 << 6) + (0 >> 2) is 0. The result is therefore -1640531527
                 // plus the payload hash, wrapping on overflow since the code is unchecked by
                 // default.
-                return -1640531527 + (LanguagePrimitives.GenericHashWithComparer(comp, b.item) + ((num << 6) + (num >> 2)));
+                return -1640531527 + (LanguagePrimitives.GenericHashWithComparer(comp, parseOk.item) + ((num << 6) + (num >> 2)));
             } else {
-                var b = (ParseResult<T>.ParseError)this;
+                var parseError = (ParseResult<T>.ParseError)this;
                 int num = 1;
                 // The seed is 1, and (1 << 6) + (1 >> 2) = 64 + 0 = 64. For error value 3, the
                 // hash is -1640531527 + 3 + 64 = -1640531460.
-                return -1640531527 + ((int)b.item + ((num << 6) + (num >> 2)));
+                return -1640531527 + ((int)parseError.item + ((num << 6) + (num >> 2)));
             }
         }
 
@@ -200,13 +200,13 @@ namespace Pulsar.Client.Api
                     int index2 = obj.Tag;
                     if (index1 == index2) {
                         if (this is ParseResult<T>.ParseOk) {
-                            var comp1 = ((ParseResult<T>.ParseOk)this).item;
-                            var comp2 = ((ParseResult<T>.ParseOk)obj).item;
-                            return LanguagePrimitives.GenericEqualityWithComparer(comp, comp1, comp2);
+                            var item1 = ((ParseResult<T>.ParseOk)this).item;
+                            var item2 = ((ParseResult<T>.ParseOk)obj).item;
+                            return LanguagePrimitives.GenericEqualityWithComparer(comp, item1, item2);
                         } else {
-                            var comp1 = ((ParseResult<T>.ParseError)this).item;
-                            var comp2 = ((ParseResult<T>.ParseError)obj).item;
-                            return comp1 == comp2;
+                            var item1 = ((ParseResult<T>.ParseError)this).item;
+                            var item2 = ((ParseResult<T>.ParseError)obj).item;
+                            return item1 == item2;
                         }
                     } else {
                         return false;
@@ -239,16 +239,16 @@ namespace Pulsar.Client.Api
                     int index2 = obj.Tag;
                     if (index1 == index2) {
                         if (this is ParseResult<T>.ParseOk) {
-                            var comp1 = ((ParseResult<T>.ParseOk)this).item;
-                            var comp2 = ((ParseResult<T>.ParseOk)obj).item;
+                            var item1 = ((ParseResult<T>.ParseOk)this).item;
+                            var item2 = ((ParseResult<T>.ParseOk)obj).item;
                             // This uses FSharp.Core equivalence-relation equality, so a NaN inside
                             // T equals itself. That keeps Equals reflexive for use as a key.
-                            return LanguagePrimitives.GenericEqualityER(comp1, comp2);
+                            return LanguagePrimitives.GenericEqualityER(item1, item2);
                         } else {
-                            var comp1 = ((ParseResult<T>.ParseError)this).item;
-                            var comp2 = ((ParseResult<T>.ParseError)obj).item;
+                            var item1 = ((ParseResult<T>.ParseError)this).item;
+                            var item2 = ((ParseResult<T>.ParseError)obj).item;
                             // Error reasons match only when their enum values are identical.
-                            return comp1 == comp2;
+                            return item1 == item2;
                         }
                     } else {
                         return false;
@@ -258,11 +258,11 @@ namespace Pulsar.Client.Api
         }
 
         public sealed override bool Equals(object obj) {
-            var oneType = obj as ParseResult<T>;
-            if (oneType == null) {
+            var other = obj as ParseResult<T>;
+            if (other == null) {
                 return false;
             } else {
-                return Equals(oneType);
+                return Equals(other);
             }
         }
 
@@ -542,11 +542,11 @@ namespace Pulsar.Client.Api
         }
 
         public sealed override bool Equals(object obj) {
-            var oneType = obj as ConsumerTickType;
-            if (oneType == null) {
+            var other = obj as ConsumerTickType;
+            if (other == null) {
                 return false;
             } else {
-                return Equals(oneType);
+                return Equals(other);
             }
         }
     }
